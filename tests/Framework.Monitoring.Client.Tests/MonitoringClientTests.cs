@@ -98,6 +98,14 @@ namespace Framework.Monitoring.Client.Tests
         }
 
         [Fact]
+        public void UnreachableServiceAndNoWritableLog_IsNotThrownToTheCaller()
+        {
+            Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", "local:" + Path.GetTempFileName());
+
+            MonitoringClient.MonitorInformation(Event("OrderService"));
+        }
+
+        [Fact]
         public void UnwritableLog_FallsBackToTheApplicationLog()
         {
             MonitoringClientSettings.SkipQueues = true;

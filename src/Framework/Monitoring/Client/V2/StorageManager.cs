@@ -55,8 +55,14 @@ namespace Framework.Monitoring.Client.V2
             catch (Exception ex)
             {
                 // Failures are never passed to the caller; at most one per minute is written to
-                // the event log and the rest are discarded.
-                CheckAndWriteToEventLog(eventTypeId, eventType,originatingServiceTypeName, artifactsRelatedToTheEvent, ex);
+                // the event log and the rest are discarded, as is a failure to write that entry.
+                try
+                {
+                    CheckAndWriteToEventLog(eventTypeId, eventType,originatingServiceTypeName, artifactsRelatedToTheEvent, ex);
+                }
+                catch (Exception)
+                {
+                }
                 return;
             }
         }
@@ -80,7 +86,9 @@ namespace Framework.Monitoring.Client.V2
             }
         }
 
-        internal string EventLogName = string.Empty;
+        // Per thread, as the one shared instance may write from several threads at once.
+        [ThreadStatic]
+        internal static string EventLogName;
         internal void WriteToEventLog(short eventTypeId, string eventType,string serviceName, IEnumerable<ClientArtifact> artifactsRelatedToTheEvent, EventLogEntryType entryType, Exception ex = null)
         {
             using (var eventLog = new EventLog())
