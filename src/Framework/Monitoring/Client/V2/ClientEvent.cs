@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Framework.Monitoring.V2.Contract;
 
 namespace Framework.Monitoring.Client.V2
 {

@@ -1,6 +1,3 @@
-using System;
-using Framework.Monitoring.V2.Contract;
-
 namespace Framework.Monitoring.Client.V2
 {
     public static class Extensions

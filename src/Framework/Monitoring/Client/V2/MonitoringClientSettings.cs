@@ -1,6 +1,4 @@
 namespace Framework.Monitoring.Client.V2 {
-    using System.Configuration;
-
     /// <summary>
     /// Writable wrappers over Settings.Default, whose own properties are read-only because they are
     /// application-scoped.
