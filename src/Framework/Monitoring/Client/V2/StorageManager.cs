@@ -158,9 +158,7 @@ namespace Framework.Monitoring.Client.V2
 
             var fullMessage = string.Format("Service: {0}\r\n{1}", serviceName, artifactsList);
 
-            string ret = string.IsNullOrEmpty(dualMessage) ? fullMessage : dualMessage + "\r\n\r\n-------ORIGINAL MESSAGE-----------\r\n" + fullMessage;
-
-            return ret;
+            return string.IsNullOrEmpty(dualMessage) ? fullMessage : dualMessage + "\r\n\r\n-------ORIGINAL MESSAGE-----------\r\n" + fullMessage;
         }
 
         internal DateTime EventLogTimestamp = DateTime.MinValue;
