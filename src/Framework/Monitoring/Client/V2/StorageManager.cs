@@ -128,22 +128,22 @@ namespace Framework.Monitoring.Client.V2
         /// </summary>
         internal string GetFullMessage(short eventTypeId, string eventType, string serviceName, IEnumerable<ClientArtifact> artifactsRelatedToTheEvent, Exception ex = null, Exception loggingException = null)
         {
-            string dualMessage = string.Empty;
+            string exceptionText = string.Empty;
 
             if (loggingException != null && ex != null)
             {
-                dualMessage = String.Format("---------------------{0} log does not exist, writing to the Application log instead.-----------\r\n" +
+                exceptionText = String.Format("---------------------{0} log does not exist, writing to the Application log instead.-----------\r\n" +
                                                "This is the exception received trying to send to monitoring:\r\n\r\n{1} - {2}\r\n\r\n" +
                                                "-----------This is the error reported when writing to event log {0}-------------- " +
                                                "\r\n\r\n{3}\r\n{4}", EventLogName, ex.Message, ex.StackTrace, loggingException.Message, loggingException.StackTrace);
             }
             else if (ex != null)
             {
-                dualMessage = string.Format("{0}\r\n{1}", ex.Message, ex.StackTrace);
+                exceptionText = string.Format("{0}\r\n{1}", ex.Message, ex.StackTrace);
             }
             else if (loggingException != null)
             {
-                dualMessage = String.Format("---------------------{0} log does not exist, writing to the Application log instead.-----------\r\n" +
+                exceptionText = String.Format("---------------------{0} log does not exist, writing to the Application log instead.-----------\r\n" +
                     "-----------This is the error reported when writing to event log {0}-------------- " +
                     "\r\n\r\n{1}\r\n{2}", EventLogName, loggingException.Message, loggingException.StackTrace);
             }
@@ -158,7 +158,7 @@ namespace Framework.Monitoring.Client.V2
 
             var fullMessage = string.Format("Service: {0}\r\n{1}", serviceName, artifactsList);
 
-            return string.IsNullOrEmpty(dualMessage) ? fullMessage : dualMessage + "\r\n\r\n-------ORIGINAL MESSAGE-----------\r\n" + fullMessage;
+            return string.IsNullOrEmpty(exceptionText) ? fullMessage : exceptionText + "\r\n\r\n-------ORIGINAL MESSAGE-----------\r\n" + fullMessage;
         }
 
         internal DateTime EventLogTimestamp = DateTime.MinValue;
